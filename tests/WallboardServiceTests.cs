@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Linq;
+using Newtonsoft.Json.Linq;
 using Norvivex.Domain.DAO;
 using Norvivex.Domain.Service;
 using Xunit;
@@ -32,17 +35,54 @@ namespace Norvivex.Tests
                 return service.Current(format);
         }
 
+        private static void AssertFigures(Dictionary<string, decimal[]> figures)
+        {
+            Assert.Equal(new[] { 50m, 50m, 0m }, figures["day"]);
+            Assert.Equal(new[] { 75m, 25m, 50m }, figures["week"]);
+            Assert.Equal(new[] { 60m, 40m, 20m }, figures["month"]);
+            Assert.Equal(3, figures.Count);
+        }
+
         [Fact]
         public void CsvHasTheFiguresOfTheLatestDayWeekAndMonth()
         {
             var lines = Current("csv").Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
 
             Assert.Equal("interval,t3,b3,nps", lines[0]);
-            var figures = lines.Skip(1).Select(f => f.Split(',')).ToDictionary(f => f[0], f => f.Skip(1).Select(decimal.Parse).ToArray());
-            Assert.Equal(new[] { 50m, 50m, 0m }, figures["day"]);
-            Assert.Equal(new[] { 75m, 25m, 50m }, figures["week"]);
-            Assert.Equal(new[] { 60m, 40m, 20m }, figures["month"]);
-            Assert.Equal(3, figures.Count);
+            AssertFigures(lines.Skip(1).Select(f => f.Split(',')).ToDictionary(f => f[0], f => f.Skip(1).Select(decimal.Parse).ToArray()));
+        }
+
+        [Fact]
+        public void JsonHasTheFiguresOfEachInterval()
+        {
+            AssertFigures(JArray.Parse(Current("json")).ToDictionary(f => (string)f["Interval"], f => new[] { (decimal)f["T3"], (decimal)f["B3"], (decimal)f["NPS"] }));
+        }
+
+        [Fact]
+        public void XmlHasTheFiguresOfEachIntervalAsItsOwnType()
+        {
+            var rows = XDocument.Parse(Current("xml")).Root.Elements("Wallboard").ToList();
+
+            AssertFigures(rows.ToDictionary(f => (string)f.Element("Interval"), f => new[] { (decimal)f.Element("T3"), (decimal)f.Element("B3"), (decimal)f.Element("NPS") }));
+            XNamespace xsi = "http://www.w3.org/2001/XMLSchema-instance";
+            Assert.All(rows, f => Assert.Equal((string)f.Element("Interval"), f.Attribute(xsi + "type").Value.ToLower()));
+        }
+
+        [Fact]
+        public void QuirksListsNpsThenT3ThenB3InDayWeekMonthOrder()
+        {
+            var html = Current("quirks");
+
+            Assert.StartsWith("<html><head></head><body>", html);
+            Assert.EndsWith("</body></html>", html);
+            var figures = html.Substring(25, html.Length - 39).Split(',').Select(decimal.Parse);
+            Assert.Equal(new[] { 0m, 50m, 20m, 50m, 75m, 60m, 50m, 25m, 40m }, figures);
+        }
+
+        [Fact]
+        public void AnUnknownFormatGivesAnEmptyString()
+        {
+            Assert.Equal("", Current("pdf"));
         }
     }
 }

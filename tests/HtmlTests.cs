@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Web.Mvc;
+using System.Web.Mvc.Html.Ext;
+using Norvivex.Domain.Models;
+using Xunit;
+
+namespace Norvivex.Tests
+{
+    public class HtmlTests
+    {
+        private class ViewDataContainer : IViewDataContainer
+        {
+            public ViewDataDictionary ViewData { get; set; }
+        }
+
+        [Fact]
+        public void DropDownListGroupsTheListsUnderTheLabelOption()
+        {
+            var lists = new Dictionary<string, SelectList> { { "Formats", ContentTypes.ToSelectList(2) }, { "Intervals", Intervals.ToSelectList() } };
+
+            var html = new HtmlHelper(new ViewContext(), new ViewDataContainer()).DropDownList("report", lists, "Choose", new { @class = "wide" });
+
+            Assert.Equal(string.Join(Environment.NewLine,
+                "<select name=\"report\" id=\"report\" class=\"wide\" ><option value=\"00000000-0000-0000-0000-000000000000\">Choose</option>",
+                "<optgroup label=\"Formats\">",
+                "<option value=\"1\">json</option><option selected=\"true\" value=\"2\">xml</option><option value=\"3\">csv</option><option value=\"4\">quirks</option></optgroup>",
+                "<optgroup label=\"Intervals\">",
+                "<option value=\"1\">Day</option><option value=\"2\">Week</option><option value=\"3\">Month</option></optgroup>",
+                "</select>",
+                ""), html.ToString());
+        }
+    }
+}
