@@ -63,12 +63,5 @@ namespace Org.Database
         public override void Prepare() { inner.Prepare(); }
         protected override DbParameter CreateDbParameter() { return inner.CreateParameter(); }
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { return inner.ExecuteReader(behavior); }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-                inner.Dispose();
-            base.Dispose(disposing);
-        }
     }
 }

@@ -16,8 +16,6 @@ namespace Org.Database
 
         public static string ToPostgres(string sql)
         {
-            if (sql == null)
-                return null;
             var exec = Exec.Match(sql);
             if (exec.Success)
                 sql = exec.Groups[2].Value.Replace("''", "'");
