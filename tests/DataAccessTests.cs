@@ -1,4 +1,5 @@
 using System;
+using System.Data.Common;
 using System.Data.Ext;
 using System.IO;
 using System.Linq;
@@ -25,6 +26,17 @@ namespace Norvivex.Tests
                 Assert.Equal(1, dao.Context.ExecuteCommandNullSafe("insert into tbl_Row_Data_Main (feedbackdate, question3, question5) values ({0}, {1}, {2})", day, null, 7));
                 var question5 = dao.Context.ExecuteQueryNullSafe<int?>("select question5 from tbl_Row_Data_Main where question3 is {0} and feedbackdate = {1}", DBNull.Value, day);
                 Assert.Equal(new int?[] { 7 }, question5.ToArray());
+            }
+        }
+
+        [Fact]
+        public void CurrentPassesTheQueryFailureOn()
+        {
+            using (var dao = new WallBoardDao())
+            {
+                dao.Context.Connection.ConnectionString = "Host=localhost;Database=norvivex_missing;Username=norvivex;Password=norvivex";
+
+                Assert.ThrowsAny<DbException>(() => dao.Current());
             }
         }
 

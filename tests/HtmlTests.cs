@@ -30,5 +30,16 @@ namespace Norvivex.Tests
                 "</select>",
                 ""), html.ToString());
         }
+
+        [Fact]
+        public void DropDownListEncodesGroupNamesAndItems()
+        {
+            var lists = new Dictionary<string, SelectList> { { "R&D <1>", new SelectList(new[] { new { Id = "\"a\"", Name = "<b>Tom & Jerry</b>" } }, "Id", "Name") } };
+
+            var html = new HtmlHelper(new ViewContext(), new ViewDataContainer()).DropDownList("report", lists, "Choose", null).ToString();
+
+            Assert.Contains("<optgroup label=\"R&amp;D &lt;1&gt;\">", html);
+            Assert.Contains("<option value=\"&quot;a&quot;\">&lt;b&gt;Tom &amp; Jerry&lt;/b&gt;</option>", html);
+        }
     }
 }

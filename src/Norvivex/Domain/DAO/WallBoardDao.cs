@@ -46,6 +46,7 @@ namespace Norvivex.Domain.DAO
             {
                 using (var logger = new Logger())
                     logger.Write(ex, string.Concat("DRATATIA.Norvivex.DAO : WallBoardDao.Current()"));
+                throw;
             }
             return wallboards.AsQueryable();
         }

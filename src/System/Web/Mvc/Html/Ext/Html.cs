@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Text;
 using System.Web.Mvc;
 using System.Web.Routing;
@@ -22,7 +23,7 @@ namespace System.Web.Mvc.Html.Ext
             var attr = HtmlHelper.AnonymousObjectToHtmlAttributes(htmlAttributes);
             foreach (var attribute in attr)
             {
-                // Attribute values and option text are written without HTML encoding.
+                // Attribute values are written without HTML encoding.
                 out_string.AppendFormat("{0}=\"{1}\" ", attribute.Key, attribute.Value);
             }
             out_string.Append(">");
@@ -31,15 +32,15 @@ namespace System.Web.Mvc.Html.Ext
             out_string.AppendLine(string.Format("<option value=\"{0}\">{1}</option>",System.Guid.Empty.ToString(),optionLabel));
             foreach (var sl in selectList)
             {
-                out_string.AppendLine(string.Format("<optgroup label=\"{0}\">", sl.Key));
+                out_string.AppendLine(string.Format("<optgroup label=\"{0}\">", WebUtility.HtmlEncode(sl.Key)));
                 // Each entry is enumerated as SelectListItem, so Selected reflects the value
                 // chosen when the list was built.
                 foreach (var item in (MultiSelectList)sl.Value)
                 {
                     if(item.Selected)
-                        out_string.AppendFormat("<option selected=\"true\" value=\"{0}\">{1}</option>",item.Value,item.Text);
+                        out_string.AppendFormat("<option selected=\"true\" value=\"{0}\">{1}</option>",WebUtility.HtmlEncode(item.Value),WebUtility.HtmlEncode(item.Text));
                     else
-                        out_string.AppendFormat("<option value=\"{0}\">{1}</option>",item.Value,item.Text);
+                        out_string.AppendFormat("<option value=\"{0}\">{1}</option>",WebUtility.HtmlEncode(item.Value),WebUtility.HtmlEncode(item.Text));
                 }
                 out_string.AppendLine("</optgroup>");
             }
