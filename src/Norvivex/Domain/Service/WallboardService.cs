@@ -24,8 +24,7 @@ namespace Norvivex.Domain.Service
         /// </summary>
         public string Current(string format)
         {
-            var result = new List<Wallboard>();
-            result = serviceDA.Current().ToList();
+            var result = serviceDA.Current().ToList();
             string output = "";
             switch (format)
             {
