@@ -35,7 +35,7 @@ namespace System.Web.Mvc.Html.Ext
                 out_string.AppendLine(string.Format("<optgroup label=\"{0}\">", WebUtility.HtmlEncode(sl.Key)));
                 // Each entry is enumerated as SelectListItem, so Selected reflects the value
                 // chosen when the list was built.
-                foreach (var item in (MultiSelectList)sl.Value)
+                foreach (var item in sl.Value)
                 {
                     if(item.Selected)
                         out_string.AppendFormat("<option selected=\"true\" value=\"{0}\">{1}</option>",WebUtility.HtmlEncode(item.Value),WebUtility.HtmlEncode(item.Text));
