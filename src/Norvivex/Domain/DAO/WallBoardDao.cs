@@ -45,7 +45,7 @@ namespace Norvivex.Domain.DAO
             catch (Exception ex)
             {
                 using (var logger = new Logger())
-                    logger.Write(ex, string.Concat("DRATATIA.Norvivex.DAO : WallBoardDao.Current()"));
+                    logger.Write(ex, "DRATATIA.Norvivex.DAO : WallBoardDao.Current()");
                 throw;
             }
             return wallboards.AsQueryable();
